@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component.
+/// </summary>
+public class PlayerD : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class PlayerHitingCollider : MonoBehaviour
+{
+    [HideInInspector]
+    public Interactable interactable;
+
+    PlayerMovement playerMovement;
+
+    GameObject target;
+
+    [HideInInspector]
+    public GameObject myPlayer;
+
+    void OnTriggerEnter(Collider other)
+    {
+        var player = transform.parent;
+        var playerScript = player.GetComponent<PlayerHitingScript>();
+        var audioP = playerScript.audioHit;
+        var clipHit = playerScript.clipHit;
+        var clipAir = playerScript.clipAir;
+
+        // Hits on your own player are ignored. Other tagged objects play the miss sound; your own
+        // player leaves the previous clip.
+        if (other.CompareTag("Player") && other.gameObject != myPlayer)
+        {
+            var otherp = other.GetComponent<PlayerGettingHit>();
+            otherp.OnGetHit(this.gameObject);
+            audioP.clip = clipHit;
+        }
+        else if (other.tag != "Player")
+        {
+            audioP.clip = clipAir;
+        }
+        audioP.Play();
+    }
+}
