@@ -196,6 +196,7 @@ public static class GameScene
             Console.WriteLine($"  {player.name} {player.GetComponent<PlayerInteraction>().actualRole} at {player.transform.position}, holding {player.GetComponent<Inventory>().itemCurrentlyHolding}"
                 + (player.GetComponent<PlayerMovement>().stun ? ", stunned" : "") + (player ? "" : ", kicked out"));
         }
+        Console.WriteLine("  Name tags face " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<AllwaysFaceCamera>().Select(t => t.transform.forward)));
         foreach (var target in targets)
         {
             Console.WriteLine(Invariant($"  {target.gameObject.name} charges {target.actualCharges}/{target.maxCharges}, fill {target.GetComponent<Image>().fillAmount:F2}"));
