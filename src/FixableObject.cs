@@ -38,11 +38,11 @@ public class FixableObject : Interactable
         whenStartFixing = 0;
 
         gettingSabotage = GetComponent<GettingSabotage>();
+        gameManager = FindObjectOfType<GameManager>();
 
         // Adding zero runs the visual sync and the zero-charge check once, so an object whose
         // actualCharges starts at 0 ends the round immediately.
         ChangeCharges(0);
-        gameManager = FindObjectOfType<GameManager>();
 
         if(repairingGameObject != null)
         {

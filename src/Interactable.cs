@@ -63,9 +63,7 @@ public class Interactable : MonoBehaviour
     {        
         playerInteractions.Remove(playerInteraction);
         playerInteraction.interactable = null;
-        // Count is never negative, so every removal clears the outlines even if other players are
-        // still inside.
-        if (playerInteractions.Count >= 0)
+        if (playerInteractions.Count == 0)
         {
             for (int i = 0; i < outline.Length; ++i)
             {

@@ -15,7 +15,7 @@ public class Inventory : MonoBehaviour
     public GameObject gotStone;
 
     /// <summary>
-    /// Only the wood indicator is driven here.
+    /// Shows the wood or the stone indicator for the item held.
     /// </summary>
     void Update()
     {
@@ -27,6 +27,7 @@ public class Inventory : MonoBehaviour
         {
             gotWood.SetActive(false);
         }
+        gotStone.SetActive(itemCurrentlyHolding == Item.Rock);
     }
     
 }

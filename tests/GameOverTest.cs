@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class GameOverTest
@@ -25,9 +26,17 @@ public class GameOverTest
     }
 
     [Fact]
-    public void ATargetAtZeroChargesGivesTheWolfTheRound()
+    public void ATargetAtZeroChargesFromTheStartOrDrivenThereGivesTheWolfTheRound()
     {
-        Play.Load();
+        Host.RegisterScene("Broken Door", () =>
+        {
+            GameScene.Build();
+            GameScene.targets[0].actualCharges = 0;
+        });
+        Play.Load("Broken Door");
+        Assert.Equal("THE WOLF WINS!", GameScene.gameManager.gameOverTextContainer.text);
+
+        Play.Type("wait 3.1");
         foreach (var target in GameScene.targets)
         {
             target.actualCharges = 1;

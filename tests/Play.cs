@@ -19,7 +19,7 @@ static class Play
     }
 
     /// <summary>Loads the scene anew with every pad released and at rest, and runs its first frame.</summary>
-    public static void Load()
+    public static void Load(string scene = "Game")
     {
         for (var pad = XInputDotNetPure.PlayerIndex.One; pad <= XInputDotNetPure.PlayerIndex.Four; pad++)
         {
@@ -28,7 +28,7 @@ static class Play
         Console.SetOut(output = new StringWriter());
         UnityEngine.Random.InitState(7);
         Type("pad 1 0 0 -", "pad 2 0 0 -", "pad 3 0 0 -", "pad 4 0 0 -");
-        SceneManager.LoadScene("Game");
+        SceneManager.LoadScene(scene);
         Host.Step();
     }
 
