@@ -37,6 +37,7 @@ public class GameOverTest
         Assert.Equal("THE WOLF WINS!", GameScene.gameManager.gameOverTextContainer.text);
 
         Play.Type("wait 3.1");
+        Assert.False(GameScene.gameManager.gameOverTextContainer.gameObject.activeInHierarchy);
         foreach (var target in GameScene.targets)
         {
             target.actualCharges = 1;
