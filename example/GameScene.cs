@@ -193,9 +193,10 @@ public static class GameScene
         }
         foreach (var player in players)
         {
-            Console.WriteLine($"  {player.name} {player.GetComponent<PlayerInteraction>().actualRole} at {player.transform.position}, holding {player.GetComponent<Inventory>().itemCurrentlyHolding}"
-                + (player.GetComponent<Inventory>().gotWood.activeInHierarchy ? ", wood shown" : "")
-                + (player.GetComponent<Inventory>().gotStone.activeInHierarchy ? ", stone shown" : "")
+            var inventory = player.GetComponent<Inventory>();
+            Console.WriteLine($"  {player.name} {player.GetComponent<PlayerInteraction>().actualRole} at {player.transform.position}, holding {inventory.itemCurrentlyHolding}"
+                + (inventory.gotWood.activeInHierarchy ? ", wood shown" : "")
+                + (inventory.gotStone.activeInHierarchy ? ", stone shown" : "")
                 + (player.GetComponent<PlayerMovement>().stun ? ", stunned" : "") + (player ? "" : ", kicked out"));
         }
         Console.WriteLine("  Name tags face " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<AllwaysFaceCamera>().Select(t => t.transform.forward)));
