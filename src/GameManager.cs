@@ -32,6 +32,8 @@ public class GameManager : MonoBehaviour
 
     public string sceneToLoadAtEnd;
 
+    bool gameIsOver;
+
     void Awake()
     {
         if (pigWinFeedback != null)
@@ -151,9 +153,15 @@ public class GameManager : MonoBehaviour
 
     public void GameOver(bool pigsWin)
     {
+        // The first result stands until the scene loads again.
+        if (gameIsOver)
+        {
+            return;
+        }
+        gameIsOver = true;
         gameOverTextContainer.gameObject.SetActive(true);
 
-        // Adds every object's charges on each call, so calling GameOver twice counts them twice.
+        // Adds every object's charges once per round.
         for (int i = 0; i < objectScripts.Count; i++)
         {
             numObjectivesCompleted += objectScripts[i].actualCharges;

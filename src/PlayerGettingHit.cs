@@ -49,13 +49,14 @@ public class PlayerGettingHit : MonoBehaviour
 
     /// <summary>
     /// Each hitting collider counts one vote per stun window; repeated hits from the same source
-    /// are ignored.
+    /// are ignored. A new hit restarts the window, so an earlier hit's end cannot clear later votes.
     /// </summary>
     public void OnGetHit(GameObject origin)
     {
         if (gameObjects.Contains(origin) == false)
         {
             gameObjects.Add(origin);
+            StopAllCoroutines();
             StartCoroutine(OnGetHitCoroutine());
         }
     }

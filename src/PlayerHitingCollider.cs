@@ -20,8 +20,12 @@ public class PlayerHitingCollider : MonoBehaviour
         var clipHit = playerScript.clipHit;
         var clipAir = playerScript.clipAir;
 
-        // Hits on your own player are ignored. Other tagged objects play the miss sound; your own
-        // player leaves the previous clip.
+        // Hits on your own player are ignored and play nothing. Other tagged objects play the miss
+        // sound.
+        if (other.gameObject == myPlayer)
+        {
+            return;
+        }
         if (other.CompareTag("Player") && other.gameObject != myPlayer)
         {
             var otherp = other.GetComponent<PlayerGettingHit>();

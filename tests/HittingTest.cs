@@ -9,7 +9,7 @@ public class HittingTest
     {
         Play.Load();
         Play.Type("pad 4 0 0 B", "wait 0.1");
-        Assert.Equal(new[] { "Player_04 plays air" }, Play.Played());
+        Assert.Empty(Play.Played());
 
         Play.Type("pad 1 1 0 -", "wait 0.5", "pad 1 0 0 B", "wait 0.1");
         Assert.Contains("Player_01 plays hit", Play.Played());
