@@ -22,20 +22,17 @@ public class PlayerHitingCollider : MonoBehaviour
 
         // Hits on your own player are ignored and play nothing. Other tagged objects play the miss
         // sound.
-        if (other.gameObject == myPlayer)
-        {
-            return;
-        }
         if (other.CompareTag("Player") && other.gameObject != myPlayer)
         {
             var otherp = other.GetComponent<PlayerGettingHit>();
             otherp.OnGetHit(this.gameObject);
             audioP.clip = clipHit;
+            audioP.Play();
         }
         else if (other.tag != "Player")
         {
             audioP.clip = clipAir;
+            audioP.Play();
         }
-        audioP.Play();
     }
 }
