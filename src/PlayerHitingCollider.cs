@@ -14,24 +14,20 @@ public class PlayerHitingCollider : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        var player = transform.parent;
-        var playerScript = player.GetComponent<PlayerHitingScript>();
+        var playerScript = transform.parent.GetComponent<PlayerHitingScript>();
         var audioP = playerScript.audioHit;
-        var clipHit = playerScript.clipHit;
-        var clipAir = playerScript.clipAir;
 
         // Hits on your own player are ignored and play nothing. Other tagged objects play the miss
         // sound.
         if (other.CompareTag("Player") && other.gameObject != myPlayer)
         {
-            var otherp = other.GetComponent<PlayerGettingHit>();
-            otherp.OnGetHit(this.gameObject);
-            audioP.clip = clipHit;
+            other.GetComponent<PlayerGettingHit>().OnGetHit(gameObject);
+            audioP.clip = playerScript.clipHit;
             audioP.Play();
         }
         else if (other.tag != "Player")
         {
-            audioP.clip = clipAir;
+            audioP.clip = playerScript.clipAir;
             audioP.Play();
         }
     }
