@@ -93,10 +93,9 @@ public class GameManager : MonoBehaviour
     {
         for (int i = 0; i < players.Count; i++)
         {
-            var pInt = playerInteractions[i];
             var joy = joystickVibrations[i];
             // Only IDs 1 to 4 map to a pad; any further player keeps its default joystickID.
-            switch (pInt.playerID)
+            switch (playerInteractions[i].playerID)
             {
                 case 1:
                     joy.joystickID = XInputDotNetPure.PlayerIndex.One;
